@@ -1,0 +1,14 @@
+using System.Windows.Controls;
+
+namespace Ralrotix.Desktop.Pages;
+
+public partial class EInvoicingSetupPage : UserControl
+{
+    /// <summary>
+    /// Loads the page's XAML layout. There is no other code-behind.
+    /// </summary>
+    public EInvoicingSetupPage()
+    {
+        InitializeComponent();
+    }
+}

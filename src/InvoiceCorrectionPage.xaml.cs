@@ -1,0 +1,11 @@
+using System.Windows.Controls;
+
+namespace Ralrotix.Desktop.Pages;
+
+public partial class InvoiceCorrectionPage : UserControl
+{
+    /// <summary>
+    /// Only loads the XAML; this page has no code-behind logic.
+    /// </summary>
+    public InvoiceCorrectionPage() => InitializeComponent();
+}

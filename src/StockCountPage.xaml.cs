@@ -1,0 +1,14 @@
+using System.Windows.Controls;
+
+namespace Ralrotix.Desktop.Pages;
+
+public partial class StockCountPage : UserControl
+{
+    /// <summary>
+    /// The constructor only loads the markup; no handlers are attached here.
+    /// </summary>
+    public StockCountPage()
+    {
+        InitializeComponent();
+    }
+}
