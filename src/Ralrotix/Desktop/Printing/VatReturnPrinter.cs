@@ -67,9 +67,9 @@ public static class VatReturnPrinter
             Background = Brushes.White, Foreground = Brushes.Black
         };
 
-        doc.Blocks.Add(blo(company, 15, bold: true, align: TextAlignment.Center));
-        doc.Blocks.Add(blo("إقرار ضريبة القيمة المضافة", 17, bold: true, align: TextAlignment.Center));
-        doc.Blocks.Add(blo($"الفترة من {r.From:yyyy/MM/dd} إلى {r.To:yyyy/MM/dd}   ·   الرقم الضريبي: {r.TaxNumber ?? "—"}   ·   بالريال السعودي", 11, align: TextAlignment.Center));
+        doc.Blocks.Add(Para(company, 15, bold: true, align: TextAlignment.Center));
+        doc.Blocks.Add(Para("إقرار ضريبة القيمة المضافة", 17, bold: true, align: TextAlignment.Center));
+        doc.Blocks.Add(Para($"الفترة من {r.From:yyyy/MM/dd} إلى {r.To:yyyy/MM/dd}   ·   الرقم الضريبي: {r.TaxNumber ?? "—"}   ·   بالريال السعودي", 11, align: TextAlignment.Center));
 
         Table t = new() { CellSpacing = 0, Margin = new Thickness(0, 12, 0, 8) };
         // A width of 0 marks the description column, which takes the remaining width as a star
@@ -101,25 +101,25 @@ public static class VatReturnPrinter
 
         // Zero counts as due. A negative NetDue is printed as a refund with its sign flipped, e.g.
         // -250 prints as 250 refundable.
-        doc.Blocks.Add(blo(r.NetDue >= 0 ? "صافي الضريبة المستحقة للسداد: " + Infrastructure.Display.Money(r.NetDue) : "صافي الضريبة القابلة للاسترداد: " + Infrastructure.Display.Money(-r.NetDue), 13, bold: true, align: TextAlignment.Right));
-        doc.Blocks.Add(blo(
+        doc.Blocks.Add(Para(r.NetDue >= 0 ? "صافي الضريبة المستحقة للسداد: " + Infrastructure.Display.Money(r.NetDue) : "صافي الضريبة القابلة للاسترداد: " + Infrastructure.Display.Money(-r.NetDue), 13, bold: true, align: TextAlignment.Right));
+        doc.Blocks.Add(Para(
             $"المطابقة مع الأستاذ العام — المخرجات {Infrastructure.Display.Money(r.LedgerOutputVat)} مقابل {Infrastructure.Display.Money(r.ReturnOutputVat)}، " +
             $"المدخلات {Infrastructure.Display.Money(r.LedgerInputVat)} مقابل {Infrastructure.Display.Money(r.ReturnInputVat)} " +
             (r.LedgerMatches ? "✓" : "✗"),
             10.5, align: TextAlignment.Right));
         // Adds one bullet line per warning, or nothing when there are no warnings.
         foreach (string w in r.Warnings)
-            doc.Blocks.Add(blo("• " + w, 10.5, align: TextAlignment.Right));
-        doc.Blocks.Add(blo("هذا ملخص للمراجعة. الإقرار الرسمي يُقدَّم عبر بوابة هيئة الزكاة والضريبة والجمارك.", 10, align: TextAlignment.Right));
+            doc.Blocks.Add(Para("• " + w, 10.5, align: TextAlignment.Right));
+        doc.Blocks.Add(Para("هذا ملخص للمراجعة. الإقرار الرسمي يُقدَّم عبر بوابة هيئة الزكاة والضريبة والجمارك.", 10, align: TextAlignment.Right));
         // Uses local time when the document is built, so the preview and the printout can show
         // different times.
-        doc.Blocks.Add(blo($"تاريخ الطباعة: {DateTime.Now:yyyy/MM/dd HH:mm}", 10, align: TextAlignment.Right));
+        doc.Blocks.Add(Para($"تاريخ الطباعة: {DateTime.Now:yyyy/MM/dd HH:mm}", 10, align: TextAlignment.Right));
         return doc;
     }
 
     /// <summary>
     /// Shared paragraph helper. It aligns right by default to suit the right-to-left layout.
     /// </summary>
-    internal static Paragraph blo(string text, double size = 11.5, bool bold = false, TextAlignment align = TextAlignment.Right)
+    internal static Paragraph Para(string text, double size = 11.5, bool bold = false, TextAlignment align = TextAlignment.Right)
         => new(new Run(text)) { FontSize = size, FontWeight = bold ? FontWeights.Bold : FontWeights.Normal, TextAlignment = align, Margin = new Thickness(0, 1, 0, 1) };
 }
