@@ -17,7 +17,7 @@ public partial class StockTransferPage : UserControl
 
     private StockTransferViewModel? Vm => DataContext as StockTransferViewModel;
 
-    // Barcode + Entrée → Add. Flèches = naviguer la liste de suggestions.
+    // Barcode + Enter adds it; the arrow keys walk the suggestion list.
     private void Scan_PreviewKeyDown(object sender, KeyEventArgs e)
     {
         var vm = Vm;

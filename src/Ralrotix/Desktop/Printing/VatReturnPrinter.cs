@@ -74,7 +74,7 @@ public static class VatReturnPrinter
         Table t = new() { CellSpacing = 0, Margin = new Thickness(0, 12, 0, 8) };
         // A width of 0 marks the description column, which takes the remaining width as a star
         // column.
-        foreach (double w in new double[] { 40, 0, 110, 100, 110 }) // 0 = الوصف يأخذ الباقي
+        foreach (double w in new double[] { 40, 0, 110, 100, 110 })
             t.Columns.Add(new TableColumn { Width = w == 0 ? new GridLength(1, GridUnitType.Star) : new GridLength(w) });
 
         TableRowGroup g = new();
