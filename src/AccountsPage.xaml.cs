@@ -17,6 +17,6 @@ public partial class AccountsPage : UserControl
     private void Tree_SelectedItemChanged(object sender, System.Windows.RoutedPropertyChangedEventArgs<object> e)
     {
         if (DataContext is AccountsViewModel vm)
-            vm.Selected = e.NewValue as Ralrotix.Desktop.ViewModels.AccountNode;
+            vm.Selected = e.NewValue as AccountNode;
     }
 }

@@ -4,7 +4,7 @@ using Ralrotix.Desktop.ViewModels;
 
 namespace Ralrotix.Desktop.Pages;
 
-public partial class FsProductionPage : System.Windows.Controls.UserControl
+public partial class FsProductionPage : UserControl
 {
     /// <summary>
     /// Only loads the XAML; this page has no code-behind logic.

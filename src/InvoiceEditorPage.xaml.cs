@@ -98,7 +98,7 @@ public partial class InvoiceEditorPage : UserControl
         while (d != null && d is not T)
             d = d is System.Windows.Media.Visual or System.Windows.Media.Media3D.Visual3D
                 ? System.Windows.Media.VisualTreeHelper.GetParent(d)
-                : System.Windows.LogicalTreeHelper.GetParent(d);
+                : LogicalTreeHelper.GetParent(d);
         return d as T;
     }
 }
